@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Follows the player's height from the camera's start position.
+/// </summary>
+public class CameraController : MonoBehaviour
+{
+    internal static Vector3 CamStratPos;
+
+    void Start()
+    {
+        CamStratPos = transform.position;
+    }
+
+    void LateUpdate()
+    {
+        float height = GameManager.Instance.Player.transform.position.y - PlayerController.PlayerStartPos.y;
+        transform.position = new Vector3(CamStratPos.x, CamStratPos.y + height, CamStratPos.z);
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class PauseScript : MonoBehaviour
+{
+    public static PauseScript Instance;
+    public GameObject PausePanel;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// The pause button's handler; CommonScript.Resume undoes it.
+    /// </summary>
+    public void Pause()
+    {
+        CommonScript.Instance.ButtonClickSound();
+        PlayingScirpt.Instance.PauseBtn.SetActive(false);
+        PausePanel.SetActive(true);
+        GameManager.Instance.Pause();
+    }
+}

@@ -1,0 +1,4 @@
+public class PhoenixDatabaseKey
+{
+    public enum DatabaseKey { KIsAdsShow, KIsUnlockAllObject, KAppInstalledTime, KInterSkipLoadSec, KActivePlayer }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Buys and restores products at the store and grants what it answers as paid.
+/// </summary>
+public class PhoenixIAPManager : MonoBehaviour
+{
+    public static PhoenixIAPManager Instatnce;
+
+    void Awake()
+    {
+        Instatnce = this;
+    }
+
+    public void BuyProduct(PhoenixIAPSystem.TypePurchase type)
+    {
+        if (Store.Purchase(type.ToString()))
+        {
+            Grant(type.ToString());
+        }
+    }
+
+    public void RestorePurchases()
+    {
+        foreach (string product in Store.Restore())
+        {
+            Grant(product);
+        }
+    }
+
+    void Grant(string product)
+    {
+        if (product == PhoenixIAPSystem.TypePurchase.UnlockAll.ToString())
+        {
+            DatabaseScript.SetData(PhoenixDatabaseKey.DatabaseKey.KIsUnlockAllObject, "true", true);
+        }
+    }
+}

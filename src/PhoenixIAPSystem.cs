@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PhoenixIAPSystem : MonoBehaviour
+{
+    public static PhoenixIAPSystem Instance;
+
+    public enum TypePurchase { UnlockAll }
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void PurchaseButton(TypePurchase type)
+    {
+        PhoenixIAPManager.Instatnce.BuyProduct(type);
+    }
+}

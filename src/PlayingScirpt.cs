@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class PlayingScirpt : MonoBehaviour
+{
+    public static PlayingScirpt Instance;
+    public GameObject PlayingPanel;
+    public GameObject PauseBtn;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Restart is also the home screen's play button, so the home panel is hidden here.
+    /// </summary>
+    public void ShowPlayingUI()
+    {
+        PlayingPanel.SetActive(true);
+        PauseBtn.SetActive(true);
+        HomeScript.Instance.HomePanel.SetActive(false);
+    }
+}

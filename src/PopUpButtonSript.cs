@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PopUpButtonSript : MonoBehaviour
+{
+    public enum BtnCondition { MoreGamesShow, AdblockActivate, AdblockAlreadyActivate, RatingButton, UnlockAlready, CharacterUnlock }
+}

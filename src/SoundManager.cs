@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace AlneZo
+{
+    public class SoundManager : MonoBehaviour
+    {
+        public static SoundManager Instance;
+        public AudioSource MusicSource;
+        public AudioSource EffectSource;
+        public AudioClip button, PlayerTap, Coin, PlayerGameover;
+
+        void Awake()
+        {
+            Instance = this;
+        }
+
+        public void PlaySound(AudioClip clip)
+        {
+            EffectSource.PlayOneShot(clip);
+        }
+
+        public void PlayClockSound(AudioClip clip)
+        {
+            EffectSource.PlayOneShot(clip);
+        }
+
+        /// <summary>
+        /// True (pause, revive) turns the music down; false puts it back to full.
+        /// </summary>
+        public void SetMixer(bool down)
+        {
+            MusicSource.volume = down ? 0.2f : 1f;
+        }
+    }
+}
