@@ -1,5 +1,4 @@
-// The host's part that Unity plays: builds the scene Unity would load, runs the engine's loop and
-// turns typed lines into taps, physics events and button clicks.
+// The example host, in Unity's place: builds the scene and turns typed lines into taps, physics events and clicks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,11 +84,10 @@ public static class Host
     public static GameObject Lowest(string tag) =>
         GameObject.FindGameObjectsWithTag(tag).OrderBy(o => o.transform.position.y).FirstOrDefault();
 
-    /// <summary>Runs one typed line and answers with the status line.</summary>
+    // Runs one typed line and answers with the status line.
     public static string Do(string line)
     {
-        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length == 0) return Status();
+        string[] words = line.Split(' ');
         if (words[0] == "tap")
         {
             Input.tap = true;
@@ -112,7 +110,7 @@ public static class Host
         {
             GameObject obstacle = Lowest("Spawn");
             if (obstacle == null) return "no obstacle";
-            Player.SendMessage("OnCollisionEnter", new Collision(obstacle));
+            Player.SendMessage("OnCollisionEnter", new Collision { gameObject = obstacle });
             for (int i = 0; i < 6; i++) Engine.Step();
         }
         else

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Follows the player's height from the camera's start position.
-/// </summary>
 public class CameraController : MonoBehaviour
 {
     internal static Vector3 CamStratPos;

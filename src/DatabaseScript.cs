@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Stored text, kept in PlayerPrefs under the key's name.
-/// </summary>
 public static class DatabaseScript
 {
     public static string GetData(PhoenixDatabaseKey.DatabaseKey key)

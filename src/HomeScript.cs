@@ -10,9 +10,7 @@ public class HomeScript : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>
-    /// Home is also the game-over screen's button, so that panel is hidden here.
-    /// </summary>
+    // Home is also the game-over screen's button, so that panel is hidden here.
     public void ShowHomeUI()
     {
         HomePanel.SetActive(true);

@@ -10,19 +10,16 @@ public class MissonConfig : MonoBehaviour
         public string Character;
         public int Index;
     }
-    public static List<CharInfo> charInfo = new List<CharInfo>();
+    public static List<CharInfo> charInfo = new();
 
     void Awake()
     {
         Instance = this;
     }
 
-    /// <summary>
-    /// One entry for each character model, in the order of GameManager.Character3D.
-    /// </summary>
     public void StartMisson()
     {
-        charInfo = new List<CharInfo>();
+        charInfo = new();
         GameObject[] models = GameManager.Instance.Character3D;
         for (int i = 0; i < models.Length; i++)
         {

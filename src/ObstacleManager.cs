@@ -10,7 +10,7 @@ public class ObstacleManager : MonoBehaviour
     public float Gap = 5f;
     public int StartCount = 3;
 
-    List<GameObject> obstacles = new List<GameObject>();
+    List<GameObject> obstacles = new();
 
     void Awake()
     {
@@ -25,9 +25,6 @@ public class ObstacleManager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Each new obstacle stands one gap above the last.
-    /// </summary>
     public void CreateNewObstacle()
     {
         yPosition += Gap;

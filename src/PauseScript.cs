@@ -10,9 +10,7 @@ public class PauseScript : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>
-    /// The pause button's handler; CommonScript.Resume undoes it.
-    /// </summary>
+    // The pause button's handler; CommonScript.Resume undoes it.
     public void Pause()
     {
         CommonScript.Instance.ButtonClickSound();

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Buys and restores products at the store and grants what it answers as paid.
-/// </summary>
 public class PhoenixIAPManager : MonoBehaviour
 {
     public static PhoenixIAPManager Instatnce;

@@ -1,12 +1,9 @@
-/// <summary>
-/// The game's fixed settings and the values shared between screens.
-/// </summary>
 public static class PlayerManagment
 {
     public static string FacebookPageLink = "https://www.facebook.com/";
     public static string FbAppAndroidId = "fb://page/";
     public static string FbAppiOSId = "fb://profile/";
-    public static string shareMsgAndroid = "Tap to jump up through the obstacles and collect the coins!";
+    public static string shareMsgAndroid = "Jump up through the obstacles and collect the coins!";
 
     public enum LeaderBoardNames { Easy }
     public static string LeaderboardName;

@@ -11,9 +11,7 @@ public class PlayingScirpt : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>
-    /// Restart is also the home screen's play button, so the home panel is hidden here.
-    /// </summary>
+    // Restart is also the home screen's play button, so the home panel is hidden here.
     public void ShowPlayingUI()
     {
         PlayingPanel.SetActive(true);

@@ -11,9 +11,6 @@ public class SettingScript : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>
-    /// Settings stand in place of the screen that opened them.
-    /// </summary>
     public void ShowSettingUI()
     {
         OpenerPanel()?.SetActive(false);
@@ -27,14 +24,11 @@ public class SettingScript : MonoBehaviour
         OpenerPanel()?.SetActive(true);
     }
 
-    GameObject OpenerPanel()
+    GameObject OpenerPanel() => isPauseOpen switch
     {
-        switch (isPauseOpen)
-        {
-            case CommonScript.SettingOpenBack.Home: return HomeScript.Instance.HomePanel;
-            case CommonScript.SettingOpenBack.Pause: return PauseScript.Instance.PausePanel;
-            case CommonScript.SettingOpenBack.GameOver: return GameoverScript.Instance.GameoverPanel;
-            default: return null;
-        }
-    }
+        CommonScript.SettingOpenBack.Home => HomeScript.Instance.HomePanel,
+        CommonScript.SettingOpenBack.Pause => PauseScript.Instance.PausePanel,
+        CommonScript.SettingOpenBack.GameOver => GameoverScript.Instance.GameoverPanel,
+        _ => null
+    };
 }

@@ -24,9 +24,7 @@ namespace AlneZo
             EffectSource.PlayOneShot(clip);
         }
 
-        /// <summary>
-        /// True (pause, revive) turns the music down; false puts it back to full.
-        /// </summary>
+        // True (pause, revive) turns the music down; false puts it back to full.
         public void SetMixer(bool down)
         {
             MusicSource.volume = down ? 0.2f : 1f;

@@ -52,7 +52,6 @@ public class GameObject : Object
     readonly List<Component> components = new();
     public string tag = "Untagged";
     public bool activeSelf { get; private set; } = true;
-    public bool activeInHierarchy => activeSelf && (transform.parent?.gameObject.activeInHierarchy ?? true);
     public Transform transform { get; }
 
     public GameObject(string name = "GameObject")
@@ -77,7 +76,7 @@ public class GameObject : Object
     public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
     public static GameObject[] FindGameObjectsWithTag(string tag) => scene.Where(o => o.tag == tag).ToArray();
 
-    /// <summary>Calls the named method, private ones too, on each of this object's scripts that has it.</summary>
+    // Calls the named method, private ones too, on each of this object's scripts that has it.
     public void SendMessage(string methodName, object value = null)
     {
         foreach (Component c in components.ToList())
@@ -123,7 +122,7 @@ public class Transform : Component, IEnumerable
     readonly List<Transform> children = new();
     public Transform parent { get; private set; }
 
-    /// <summary>Moving a transform moves its children with it.</summary>
+    // Moving a transform moves its children with it.
     public Vector3 position
     {
         get => _position;
@@ -153,11 +152,7 @@ public class MonoBehaviour : Component
 public class Collider : Component { public bool enabled = true; }
 public class BoxCollider : Collider { }
 
-public class Collision
-{
-    public GameObject gameObject;
-    public Collision(GameObject other) => gameObject = other;
-}
+public class Collision { public GameObject gameObject; }
 
 [Flags]
 public enum RigidbodyConstraints { FreezePositionY = 4, FreezeAll = 126 }
@@ -180,7 +175,7 @@ public static class Time { public static float deltaTime = 0.02f; }
 
 public static class Input
 {
-    /// <summary>Set by the host while mouse button 0 is down.</summary>
+    // Set by the host while mouse button 0 is down.
     public static bool tap;
     public static bool GetMouseButtonDown(int button) => button == 0 && tap;
 }
@@ -216,7 +211,7 @@ public class AudioSource : Component
     public void PlayOneShot(AudioClip clip) => Console.WriteLine($"sound {clip.name}");
 }
 
-/// <summary>The stand-in phone's Java bridge: each call is printed. No other app is installed, so lists are empty.</summary>
+// The stand-in phone's Java bridge: each call is printed. No other app is installed, so lists are empty.
 public class AndroidJavaObject : IDisposable
 {
     readonly string name;
@@ -241,7 +236,7 @@ public class AndroidJavaClass : AndroidJavaObject
     public AndroidJavaClass(string className) : base(className) { }
 }
 
-/// <summary>The engine's loop, which the host drives in Unity's place.</summary>
+// The engine's loop, which the host drives in Unity's place.
 public static class Engine
 {
     static readonly List<(IEnumerator routine, double wake)> waiting = new();
@@ -255,7 +250,7 @@ public static class Engine
         Input.tap = false;
     }
 
-    /// <summary>Takes an object and its children out of play, to be used as a prefab.</summary>
+    // Takes an object and its children out of play, to be used as a prefab.
     public static GameObject Prefab(GameObject root)
     {
         root.Remove();
@@ -268,7 +263,7 @@ public static class Engine
         Send("Start", false);
     }
 
-    /// <summary>One fixed step: FixedUpdate, physics, coroutines, LateUpdate.</summary>
+    // One fixed step: FixedUpdate, physics, coroutines, LateUpdate.
     public static void Step()
     {
         Send("FixedUpdate", true);
@@ -295,6 +290,6 @@ public static class Engine
     static void Send(string message, bool activeOnly)
     {
         foreach (GameObject o in GameObject.scene.ToList())
-            if (!activeOnly || o.activeInHierarchy) o.SendMessage(message);
+            if (!activeOnly || o.activeSelf) o.SendMessage(message);
     }
 }
