@@ -92,7 +92,7 @@ public static class Host
         {
             Input.tap = true;
             Engine.Step();
-            Input.tap = false;
+            Engine.Step();
         }
         else if (words[0] == "step")
         {

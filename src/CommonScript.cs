@@ -132,7 +132,7 @@ public class CommonScript : MonoBehaviour
     public void SetLeaderBoard(PlayerManagment.LeaderBoardNames LeaderName)
     {
       
-        PlayerManagment.LeaderboardName = "Easy";
+        PlayerManagment.LeaderboardName = LeaderName.ToString();
     }
 
     public void Achievement()
@@ -279,9 +279,9 @@ public class CommonScript : MonoBehaviour
                 using (intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"))) { }
                 using (intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), PlayerManagment.shareMsgAndroid)) { }
                 using (intentObject.Call<AndroidJavaObject>("setType", "text/plain")) { }
-                AndroidJavaClass jcUnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                AndroidJavaObject ca = jcUnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-                ca.Call("startActivity", intentObject);
+                using (AndroidJavaClass jcUnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                using (AndroidJavaObject ca = jcUnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                    ca.Call("startActivity", intentObject);
             }
         }
     }

@@ -34,6 +34,14 @@ public class PlayerController : MonoBehaviour
         rigid = GetComponent<Rigidbody>();
     }
 
+    void Update()
+    {
+        if (GameManager.Instance.GameState == GameState.Playing && Input.GetMouseButtonDown(0))
+        {
+            Flap();
+        }
+    }
+
     private void FixedUpdate()
     {
         if (GameManager.Instance.GameState == GameState.Playing)
@@ -46,10 +54,6 @@ public class PlayerController : MonoBehaviour
             // Inverts a single flag, so X and Z position and all rotation stay frozen. Only
             // vertical movement is left free.
             rigid.constraints = ~RigidbodyConstraints.FreezePositionY;
-            if (Input.GetMouseButtonDown(0))
-            {
-                    Flap();
-            }
             // X is forced back to 0 on every physics step, so the player stays in one column.
             transform.position = new Vector3(0, transform.position.y, transform.position.z);
         }

@@ -24,7 +24,7 @@ namespace AlneZo
             EffectSource.PlayOneShot(clip);
         }
 
-        // True (pause, revive) turns the music down; false puts it back to full.
+        // True turns the music down; false puts it back.
         public void SetMixer(bool down)
         {
             MusicSource.volume = down ? 0.2f : 1f;

@@ -1,5 +1,5 @@
-// A plain stand-in for the Unity engine, which can't run here: only the members that the game's
-// scripts and the example host call, and Engine, the loop that the host drives in Unity's place.
+// A plain stand-in for the Unity engine, which can't run here: only the members the game's
+// scripts and the example host call, and Engine, the loop the host drives in Unity's place.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -154,7 +154,6 @@ public class BoxCollider : Collider { }
 
 public class Collision { public GameObject gameObject; }
 
-[Flags]
 public enum RigidbodyConstraints { FreezePositionY = 4, FreezeAll = 126 }
 
 public class Rigidbody : Component
@@ -175,7 +174,7 @@ public static class Time { public static float deltaTime = 0.02f; }
 
 public static class Input
 {
-    // Set by the host while mouse button 0 is down.
+    // Set by the host for one frame.
     public static bool tap;
     public static bool GetMouseButtonDown(int button) => button == 0 && tap;
 }
@@ -211,7 +210,7 @@ public class AudioSource : Component
     public void PlayOneShot(AudioClip clip) => Console.WriteLine($"sound {clip.name}");
 }
 
-// The stand-in phone's Java bridge: each call is printed. No other app is installed, so lists are empty.
+// The phone's Java bridge: prints each call. No other app is installed.
 public class AndroidJavaObject : IDisposable
 {
     readonly string name;
@@ -236,7 +235,6 @@ public class AndroidJavaClass : AndroidJavaObject
     public AndroidJavaClass(string className) : base(className) { }
 }
 
-// The engine's loop, which the host drives in Unity's place.
 public static class Engine
 {
     static readonly List<(IEnumerator routine, double wake)> waiting = new();
@@ -247,7 +245,6 @@ public static class Engine
         GameObject.scene.Clear();
         waiting.Clear();
         time = 0;
-        Input.tap = false;
     }
 
     // Takes an object and its children out of play, to be used as a prefab.
@@ -263,8 +260,16 @@ public static class Engine
         Send("Start", false);
     }
 
-    // One fixed step: FixedUpdate, physics, coroutines, LateUpdate.
-    public static void Step()
+    // One frame: fixed steps (FixedUpdate, physics, coroutines), Update, LateUpdate.
+    public static void Step(int fixedSteps = 1)
+    {
+        for (; fixedSteps > 0; fixedSteps--) FixedStep();
+        Send("Update", true);
+        Send("LateUpdate", true);
+        Input.tap = false;
+    }
+
+    static void FixedStep()
     {
         Send("FixedUpdate", true);
         foreach (Rigidbody body in GameObject.scene.Select(o => o.GetComponent<Rigidbody>()).Where(b => b != null))
@@ -279,7 +284,6 @@ public static class Engine
             waiting.Remove(w);
             Run(w.routine);
         }
-        Send("LateUpdate", true);
     }
 
     internal static void Run(IEnumerator routine)

@@ -67,6 +67,12 @@ public class GameTests
         Host.Do("tap");
         Assert.Equal((0f, PlayerController.Instance.jumpForce), (Host.Player.transform.position.x, body.velocity.y));
         Assert.Contains("sound tap", Out);
+        foreach (int steps in new[] { 0, 2, 2 })
+        {
+            Input.tap = true;
+            Engine.Step(steps);
+        }
+        Assert.Equal(5, Out.Split("sound tap").Length);
     }
 
     [Fact]
