@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class CameraController : MonoBehaviour
 {
-    internal static Vector3 CamStratPos;
+    internal static Vector3 CamStartPos;
 
     void Start()
     {
-        CamStratPos = transform.position;
+        CamStartPos = transform.position;
     }
 
     void LateUpdate()
     {
         float height = GameManager.Instance.Player.transform.position.y - PlayerController.PlayerStartPos.y;
-        transform.position = new Vector3(CamStratPos.x, CamStratPos.y + height, CamStratPos.z);
+        transform.position = new Vector3(CamStartPos.x, CamStartPos.y + height, CamStartPos.z);
     }
 }

@@ -111,7 +111,7 @@ public class CommonScript : MonoBehaviour
     public void RestorePurchase()
     {
         ButtonClickSound();
-        PhoenixIAPManager.Instatnce.RestorePurchases();
+        PhoenixIAPManager.Instance.RestorePurchases();
     }
 
     public void RateUs()
@@ -170,7 +170,7 @@ public class CommonScript : MonoBehaviour
         // Player and camera go back to the positions captured at startup. Resetting yPosition to 0
         // makes the next obstacles spawn from the start again.
         GameManager.Instance.Player.transform.position = PlayerController.PlayerStartPos;
-        Camera.main.transform.position = CameraController.CamStratPos;
+        Camera.main.transform.position = CameraController.CamStartPos;
         ObstacleManager.yPosition = 0f;
     }
 
@@ -190,7 +190,7 @@ public class CommonScript : MonoBehaviour
         PlayingScirpt.Instance.ShowPlayingUI();
         PauseScript.Instance.PausePanel.SetActive(false);
         GameManager.Instance.Player.transform.position = PlayerController.PlayerStartPos;
-        Camera.main.transform.position = CameraController.CamStratPos;
+        Camera.main.transform.position = CameraController.CamStartPos;
         ObstacleManager.yPosition = 0f;
         ObstacleManager.Instance.StartObstacle();
     }

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class PhoenixIAPManager : MonoBehaviour
 {
-    public static PhoenixIAPManager Instatnce;
+    public static PhoenixIAPManager Instance;
 
     void Awake()
     {
-        Instatnce = this;
+        Instance = this;
     }
 
     public void BuyProduct(PhoenixIAPSystem.TypePurchase type)

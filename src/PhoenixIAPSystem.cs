@@ -13,6 +13,6 @@ public class PhoenixIAPSystem : MonoBehaviour
 
     public void PurchaseButton(TypePurchase type)
     {
-        PhoenixIAPManager.Instatnce.BuyProduct(type);
+        PhoenixIAPManager.Instance.BuyProduct(type);
     }
 }

@@ -27,7 +27,7 @@ public class GameTests
     static void AssertAtStart()
     {
         Assert.Equal(PlayerController.PlayerStartPos, Host.Player.transform.position);
-        Assert.Equal(CameraController.CamStratPos, Camera.main.transform.position);
+        Assert.Equal(CameraController.CamStartPos, Camera.main.transform.position);
     }
 
     [Theory]
