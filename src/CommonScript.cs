@@ -81,9 +81,7 @@ public class CommonScript : MonoBehaviour
     }
     public static bool CheckiOSFacebookInstalled()
     {
-        bool inst = false;
-
-        return inst;
+        return false;
     }
 
     public void MoreGames()

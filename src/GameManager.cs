@@ -120,10 +120,10 @@ public class GameManager : MonoBehaviour
             nm = MissonConfig.charInfo[0].Character.ToString();
         }
 
-        var action = MissonConfig.charInfo.Where(a => a.Character.ToString() == nm).ToList();
-        if (action.Count() > 0)
+        var matches = MissonConfig.charInfo.Where(a => a.Character.ToString() == nm).ToList();
+        if (matches.Count() > 0)
         {
-            CurrentActivePlayerInd = action.ToList().First().Index;
+            CurrentActivePlayerInd = matches.First().Index;
         }
         else
         {
