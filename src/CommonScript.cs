@@ -93,10 +93,10 @@ public class CommonScript : MonoBehaviour
     public void ActivateAdblock()
     {
         ButtonClickSound();
-        string adds = DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KIsAdsShow);
+        string ads = DatabaseScript.GetData(PhoenixDatabaseKey.DatabaseKey.KIsAdsShow);
         // The ads flag is stored as text. Only "false", in any letter case, counts as ads already
         // removed. Any other value, including empty, offers the purchase.
-        if (adds.ToUpper() == "FALSE")
+        if (ads.ToUpper() == "FALSE")
         {
             MobileNativeRequest.NativeRequest(PopUpButtonSript.BtnCondition.AdblockAlreadyActivate);
         }
@@ -142,7 +142,7 @@ public class CommonScript : MonoBehaviour
     {
         ButtonClickSound();
         // Records which screen opened settings, so settings can return there.
-        SettingScript.isPauseOpen = oBack;
+        SettingScript.openBack = oBack;
         SettingScript.Instance.ShowSettingUI();
     }
 

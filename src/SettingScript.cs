@@ -3,7 +3,7 @@ using UnityEngine;
 public class SettingScript : MonoBehaviour
 {
     public static SettingScript Instance;
-    public static CommonScript.SettingOpenBack isPauseOpen;
+    public static CommonScript.SettingOpenBack openBack;
     public GameObject SettingPanel;
 
     void Awake()
@@ -24,7 +24,7 @@ public class SettingScript : MonoBehaviour
         OpenerPanel()?.SetActive(true);
     }
 
-    GameObject OpenerPanel() => isPauseOpen switch
+    GameObject OpenerPanel() => openBack switch
     {
         CommonScript.SettingOpenBack.Home => HomeScript.Instance.HomePanel,
         CommonScript.SettingOpenBack.Pause => PauseScript.Instance.PausePanel,
